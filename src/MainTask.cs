@@ -72,7 +72,7 @@ namespace EigerPcClient
         private async void AppEnd(object sender, EventArgs e)
         {
             //終了前にオフラインに変更する
-            LogHelper.WriteLine("Application Exit");
+            LogHelper.WriteLine("Application Exit", LogTypes.Info);
             // On first run nothing was signed in, so nothing is sent and the app just exits.
             if (!RegistryService.IsFirst)
             {
