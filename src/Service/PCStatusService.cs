@@ -85,7 +85,7 @@ namespace EigerPcClient.Service
 
         private static void PCStatusEvent(bool result, PCPresences presence)
         {
-            PCStatusChanged(new PCStatusEventArgs(result, presence));
+            PCStatusChanged?.Invoke(new PCStatusEventArgs(result, presence));
         }
     }
 
