@@ -16,11 +16,12 @@ using System.Reflection;
 using Microsoft.Win32;
 Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run").Close();
 var registry = Assembly.LoadFrom("$app/EigerPcClient.exe").GetType("EigerPcClient.Service.RegistryService");
-if ((bool)registry.GetProperty("IsFirst", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)) {
-    registry.GetProperty("HostName", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, "127.0.0.1:$port");
-    registry.GetProperty("AccountId", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, "yamada");
-    registry.GetProperty("Password", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, "pass1234");
-    registry.GetProperty("IsPolling", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, true);
+var settings = BindingFlags.Static | BindingFlags.NonPublic;
+if ((bool)registry.GetProperty("IsFirst", settings).GetValue(null)) {
+    registry.GetProperty("HostName", settings).SetValue(null, "127.0.0.1:$port");
+    registry.GetProperty("AccountId", settings).SetValue(null, "yamada");
+    registry.GetProperty("Password", settings).SetValue(null, "pass1234");
+    registry.GetProperty("IsPolling", settings).SetValue(null, true);
     registry.GetMethod("CreateRegistry").Invoke(null, null);
 }
 CS
