@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
-# Starts EigerPcClient under Mono and Xvfb against PaServer, the stand-in telephony web service,
-# on 127.0.0.1:${PASERVER_PORT:-18080}. With no saved settings it saves those of PaServer's
+# Starts EigerPcClient under Mono against PaServer, the stand-in telephony web service, on
+# 127.0.0.1:${PASERVER_PORT:-18080}: on $DISPLAY when it is set, else under Xvfb. With no saved settings it saves those of PaServer's
 # account "yamada" first, since the settings screen is WPF and does not open under Mono.
 set -euo pipefail
 root=$(cd "$(dirname "$0")/.." && pwd)
@@ -29,6 +29,14 @@ csharp "$app/registry-setup.cs"
 
 mono stubs/PaServer/bin/Debug/net48/PaServer.exe "$port" &
 server=$!
-trap 'kill $server' EXIT
+trap 'kill $server 2>/dev/null || true' EXIT
 sleep 1
-xvfb-run -a mono "$app/EigerPcClient.exe"
+# The runtime runs under the program's name, so that Program.Main's one-instance check sees a
+# running copy; the copy is written only when it differs, since a running copy holds it.
+mono=$(readlink -f "$(command -v mono)")
+cmp -s "$mono" "$app/EigerPcClient" || cp "$mono" "$app/EigerPcClient"
+if [ -n "${DISPLAY:-}" ]; then
+  "$app/EigerPcClient" "$app/EigerPcClient.exe"
+else
+  xvfb-run -a "$app/EigerPcClient" "$app/EigerPcClient.exe"
+fi
