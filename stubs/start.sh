@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
 # Starts EigerPcClient under Mono against PaServer, the stand-in telephony web service, on
-# 127.0.0.1:${PASERVER_PORT:-18080}: on $DISPLAY when it is set, else under Xvfb. With no saved settings it saves those of PaServer's
-# account "yamada" first, since the settings screen is WPF and does not open under Mono.
+# 127.0.0.1:${PASERVER_PORT:-18080}: on $DISPLAY when it is set, else under Xvfb. With no saved
+# settings it saves those of PaServer's account "yamada" first, since the settings screen is WPF
+# and does not open under Mono.
 set -euo pipefail
 root=$(cd "$(dirname "$0")/.." && pwd)
 port=${PASERVER_PORT:-18080}
