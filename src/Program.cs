@@ -62,13 +62,13 @@ namespace EigerPcClient
         /// </summary>
         /// <param name="sender">イベント元</param>
         /// <param name="e">セッション終了イベント</param>
-        private static async void SystemEvents_SessionEnding(object sender, SessionEndingEventArgs e)
+        private static void SystemEvents_SessionEnding(object sender, SessionEndingEventArgs e)
         {
             LogHelper.WriteLine("Application Exit", LogTypes.Info);
-            // Polling stops before Offline is reported.
+            // Polling stops before Offline is reported. The handler waits up to 5 seconds for the
+            // report, sent off the UI thread so that its continuations need no message loop.
             TimeManager.Stop(false);
-            await PCStatusService.PCPresenceChangeAsync(PCPresences.Offline);
-            await System.Threading.Tasks.Task.Delay(5000);
+            System.Threading.Tasks.Task.Run(() => PCStatusService.PCPresenceChangeAsync(PCPresences.Offline)).Wait(5000);
         }
         
     }
