@@ -99,15 +99,12 @@ namespace EigerPcClient.Views
             // With no saved host or account there is nothing to compare against, so the login
             // button stays visible.
             if (RegistryService.IsFirst) { return; }
-            var model = (GeneralSettingsModel)DataContext;
             var textBox = (TextBox)sender;
             switch (textBox.Name)
             {
-                case "AccountId": UpdateButtonShow(textBox.Text == model.AccountId); break;
-                // An empty password box counts as unchanged, since the saved password is not
-                // compared.
-                case "Password": UpdateButtonShow(string.IsNullOrEmpty(textBox.Text)); break;
-                case "HostName": UpdateButtonShow(textBox.Text == model.HostName); break;
+                case "AccountId":
+                case "Password":
+                case "HostName": UpdateButtonShow(IsSavedLogin()); break;
             }
         }
 
@@ -117,8 +114,19 @@ namespace EigerPcClient.Views
             var checkBox = (CheckBox)sender;
             if (checkBox.Name == "IsSSL")
             {
-                UpdateButtonShow(checkBox.IsChecked == RegistryService.IsSSL);
+                UpdateButtonShow(IsSavedLogin());
             }
+        }
+
+        /// <summary>
+        /// True while account, host and SSL equal the saved settings and the password box is empty
+        /// (the saved password is not compared), so the update button saves no changed login.
+        /// </summary>
+        private bool IsSavedLogin()
+        {
+            var model = (GeneralSettingsModel)DataContext;
+            return AccountId.Text == model.AccountId && string.IsNullOrEmpty(Password.Text)
+                && HostName.Text == model.HostName && model.IsSSL == RegistryService.IsSSL;
         }
 
         /// <summary>
