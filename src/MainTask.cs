@@ -83,9 +83,9 @@ namespace EigerPcClient
 
                 //いつもオフラインに変更
                 await PCStatusService.PCPresenceChangeAsync(PCPresences.Offline);
-                // Hiding the icon keeps a stale icon from staying in the tray after exit.
-                notifyIcon1.Visible = false;
             }
+            // Hiding the icon keeps a stale icon from staying in the tray after exit.
+            notifyIcon1.Visible = false;
             Application.Exit();
         }
 
