@@ -95,6 +95,8 @@ namespace EigerPcClient
             circlePath.AddRectangle(new Rectangle(this.Width - r, r, r, this.Height - d));
 
             this.Region = new Region(circlePath);
+            // The region holds its own copy, so the path is released here.
+            circlePath.Dispose();
 
             // The countdown starts only after the popup is placed and shaped.
             if (RegistryService.IsAutoClose)
