@@ -31,12 +31,15 @@ namespace EigerPcClient.Service
                 }
             }
         }
-        /// <summary>
-        /// The opened key is not disposed here.
-        /// </summary>
         internal static bool IsRegistry
         {
-            get { return Registry.CurrentUser.OpenSubKey(AppProps.RegistryPath) != null; }
+            get
+            {
+                using (var registryKey = Registry.CurrentUser.OpenSubKey(AppProps.RegistryPath))
+                {
+                    return registryKey != null;
+                }
+            }
         }
         internal static string HostName { get; set; } = string.Empty;
         internal static bool IsAutoBoot { get; set; } = false;
@@ -77,26 +80,27 @@ namespace EigerPcClient.Service
 
         public static void RegistryLoad()
         {
-            // This key is not disposed. It returns early with the in-memory defaults if the key is
-            // absent.
-            var MRegistryKey = Registry.CurrentUser.OpenSubKey(AppProps.RegistryPath);
-            if (MRegistryKey == null) { return; }
+            // It returns early with the in-memory defaults if the key is absent.
+            using (var MRegistryKey = Registry.CurrentUser.OpenSubKey(AppProps.RegistryPath))
+            {
+                if (MRegistryKey == null) { return; }
 
-            var Password = MRegistryKey.GetValue(KeyNames.password.ToString()) as string;
-            var IsSSL = MRegistryKey.GetValue(KeyNames.isSSL.ToString()) as int?;
-            var IsPolling = MRegistryKey.GetValue(KeyNames.isPolling.ToString()) as int?;
-            var IsAutoClose = MRegistryKey.GetValue(KeyNames.isAutoClose.ToString()) as int?;
-            var IsAutoBoot = MRegistryKey.GetValue(KeyNames.isAutoBoot.ToString()) as int?;
+                var Password = MRegistryKey.GetValue(KeyNames.password.ToString()) as string;
+                var IsSSL = MRegistryKey.GetValue(KeyNames.isSSL.ToString()) as int?;
+                var IsPolling = MRegistryKey.GetValue(KeyNames.isPolling.ToString()) as int?;
+                var IsAutoClose = MRegistryKey.GetValue(KeyNames.isAutoClose.ToString()) as int?;
+                var IsAutoBoot = MRegistryKey.GetValue(KeyNames.isAutoBoot.ToString()) as int?;
 
-            HostName = MRegistryKey.GetValue(KeyNames.hostURL.ToString()) as string;
-            AccountId = MRegistryKey.GetValue(KeyNames.accountId.ToString()) as string;
-            RegistryService.Password = SecurityManager.Composite(Password);
-            RegistryService.IsSSL = Convert.ToBoolean(IsSSL);
-            RegistryService.IsPolling = Convert.ToBoolean(IsPolling);
-            // Unlike the flags, a missing autoCloseTime value throws on this unboxing cast.
-            AutoCloseTime = (int)MRegistryKey.GetValue(KeyNames.autoCloseTime.ToString());
-            RegistryService.IsAutoClose = Convert.ToBoolean(IsAutoClose);
-            RegistryService.IsAutoBoot = Convert.ToBoolean(IsAutoBoot);
+                HostName = MRegistryKey.GetValue(KeyNames.hostURL.ToString()) as string;
+                AccountId = MRegistryKey.GetValue(KeyNames.accountId.ToString()) as string;
+                RegistryService.Password = SecurityManager.Composite(Password);
+                RegistryService.IsSSL = Convert.ToBoolean(IsSSL);
+                RegistryService.IsPolling = Convert.ToBoolean(IsPolling);
+                // Unlike the flags, a missing autoCloseTime value throws on this unboxing cast.
+                AutoCloseTime = (int)MRegistryKey.GetValue(KeyNames.autoCloseTime.ToString());
+                RegistryService.IsAutoClose = Convert.ToBoolean(IsAutoClose);
+                RegistryService.IsAutoBoot = Convert.ToBoolean(IsAutoBoot);
+            }
         }
 
         public static void RegistrySave()
