@@ -91,8 +91,8 @@ namespace EigerPcClient.Managers
         private static void PCIdleTimerOnElapsed(object sender, ElapsedEventArgs e)
         {
             var ts = TimeSpan.FromMilliseconds(LastUserInput.GetIdleTickCount());
-            // Truncated: 4 min 59 s counts as 4. Idle starts at 5 and lasts until there has been
-            // input within the last minute.
+            // Truncated: 4 min 59 s counts as 4. Idle starts at 5 or more and lasts until there has
+            // been input within the last minute.
             var total = (int)ts.TotalMinutes;
 
             // コロコロステータスが変わらないように、Config.AppProps.PCStatusIdolInterval分以上で一定にする
@@ -105,7 +105,7 @@ namespace EigerPcClient.Managers
                     PCStatusService.PCPresenceChange();
                 }
             }
-            else if (total == Config.AppProps.PCStatusIdolInterval)
+            else if (total >= Config.AppProps.PCStatusIdolInterval)
             {
                 // アイドルの場合
                 if (!PCStatusService.IsIdle)
