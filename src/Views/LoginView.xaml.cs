@@ -99,13 +99,9 @@ namespace EigerPcClient.Views
             // With no saved host or account there is nothing to compare against, so the login
             // button stays visible.
             if (RegistryService.IsFirst) { return; }
-            var textBox = (TextBox)sender;
-            switch (textBox.Name)
-            {
-                case "AccountId":
-                case "Password":
-                case "HostName": UpdateButtonShow(IsSavedLogin()); break;
-            }
+            // Only the account, password and host boxes raise this, and each edit checks all of
+            // them.
+            UpdateButtonShow(IsSavedLogin());
         }
 
         private void CheckBoxClick(object sender, RoutedEventArgs e)
