@@ -25,9 +25,9 @@ namespace EigerPcClient.Service
                 using (var registryKey = Registry.CurrentUser.OpenSubKey(AppProps.RegistryPath))
                 {
                     if (registryKey == null) { return true; }
-                    var filling1 = registryKey.GetValue(KeyNames.hostURL.ToString()) as string;
-                    var filling2 = registryKey.GetValue(KeyNames.accountId.ToString()) as string;
-                    return (string.IsNullOrEmpty(filling1) && string.IsNullOrEmpty(filling2));
+                    var hostUrl = registryKey.GetValue(KeyNames.hostURL.ToString()) as string;
+                    var accountId = registryKey.GetValue(KeyNames.accountId.ToString()) as string;
+                    return (string.IsNullOrEmpty(hostUrl) && string.IsNullOrEmpty(accountId));
                 }
             }
         }
@@ -81,25 +81,25 @@ namespace EigerPcClient.Service
         public static void RegistryLoad()
         {
             // It returns early with the in-memory defaults if the key is absent.
-            using (var MRegistryKey = Registry.CurrentUser.OpenSubKey(AppProps.RegistryPath))
+            using (var registryKey = Registry.CurrentUser.OpenSubKey(AppProps.RegistryPath))
             {
-                if (MRegistryKey == null) { return; }
+                if (registryKey == null) { return; }
 
-                var Password = MRegistryKey.GetValue(KeyNames.password.ToString()) as string;
-                var IsSSL = MRegistryKey.GetValue(KeyNames.isSSL.ToString()) as int?;
-                var IsPolling = MRegistryKey.GetValue(KeyNames.isPolling.ToString()) as int?;
-                var IsAutoClose = MRegistryKey.GetValue(KeyNames.isAutoClose.ToString()) as int?;
-                var IsAutoBoot = MRegistryKey.GetValue(KeyNames.isAutoBoot.ToString()) as int?;
+                var password = registryKey.GetValue(KeyNames.password.ToString()) as string;
+                var isSSL = registryKey.GetValue(KeyNames.isSSL.ToString()) as int?;
+                var isPolling = registryKey.GetValue(KeyNames.isPolling.ToString()) as int?;
+                var isAutoClose = registryKey.GetValue(KeyNames.isAutoClose.ToString()) as int?;
+                var isAutoBoot = registryKey.GetValue(KeyNames.isAutoBoot.ToString()) as int?;
 
-                HostName = MRegistryKey.GetValue(KeyNames.hostURL.ToString()) as string;
-                AccountId = MRegistryKey.GetValue(KeyNames.accountId.ToString()) as string;
-                RegistryService.Password = SecurityManager.Composite(Password);
-                RegistryService.IsSSL = Convert.ToBoolean(IsSSL);
-                RegistryService.IsPolling = Convert.ToBoolean(IsPolling);
+                HostName = registryKey.GetValue(KeyNames.hostURL.ToString()) as string;
+                AccountId = registryKey.GetValue(KeyNames.accountId.ToString()) as string;
+                Password = SecurityManager.Composite(password);
+                IsSSL = Convert.ToBoolean(isSSL);
+                IsPolling = Convert.ToBoolean(isPolling);
                 // Unlike the flags, a missing autoCloseTime value throws on this unboxing cast.
-                AutoCloseTime = (int)MRegistryKey.GetValue(KeyNames.autoCloseTime.ToString());
-                RegistryService.IsAutoClose = Convert.ToBoolean(IsAutoClose);
-                RegistryService.IsAutoBoot = Convert.ToBoolean(IsAutoBoot);
+                AutoCloseTime = (int)registryKey.GetValue(KeyNames.autoCloseTime.ToString());
+                IsAutoClose = Convert.ToBoolean(isAutoClose);
+                IsAutoBoot = Convert.ToBoolean(isAutoBoot);
             }
         }
 
