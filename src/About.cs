@@ -32,7 +32,7 @@ namespace EigerPcClient
             var asm = Assembly.GetExecutingAssembly();
 
             var asmName = (AssemblyTitleAttribute)Attribute.GetCustomAttribute(asm, typeof(AssemblyTitleAttribute));
-            var asmCopYright = (AssemblyCopyrightAttribute)Attribute.GetCustomAttribute(asm, typeof(AssemblyCopyrightAttribute));
+            var asmCopyright = (AssemblyCopyrightAttribute)Attribute.GetCustomAttribute(asm, typeof(AssemblyCopyrightAttribute));
             var asmVersion = (AssemblyFileVersionAttribute)Attribute.GetCustomAttribute(asm, typeof(AssemblyFileVersionAttribute));
 
             var about = new AboutModel()
@@ -40,7 +40,7 @@ namespace EigerPcClient
                 Image = (System.Windows.Media.Imaging.BitmapSource)new System.Windows.Media.ImageSourceConverter().ConvertFrom(GetImageByte()),
                 Title = asmName.Title,
                 Version = "Version " + asmVersion.Version,
-                Copyright = asmCopYright.Copyright
+                Copyright = asmCopyright.Copyright
             };
 
             this.aboutView1.DataContext = about;
