@@ -17,10 +17,10 @@ namespace EigerPcClient.Utils
         /// <summary>
         /// SSLかどうかを判定
         /// </summary>
-        public static bool IsSSL(this string schme)
+        public static bool IsSSL(this string scheme)
         {
             // Exact, case-sensitive match, so "HTTPS" gives false.
-            if (!object.Equals("https", schme)) { return false; }
+            if (!object.Equals("https", scheme)) { return false; }
             return true;
         }
 
@@ -36,17 +36,16 @@ namespace EigerPcClient.Utils
         /// <summary>
         /// URL作成
         /// </summary>
-        public static string CreateUrl(string schme, string hostName)
+        public static string CreateUrl(string scheme, string hostName)
         {
-            return $"{schme}://{hostName}";
+            return $"{scheme}://{hostName}";
         }
         /// <summary>
         /// URL作成
         /// </summary>
         public static string CreateUrl(bool isSSL, string hostName)
         {
-            string sheme = ToStringScheme(isSSL);
-            return $"{sheme}://{hostName}";
+            return $"{ToStringScheme(isSSL)}://{hostName}";
         }
     }
 }
