@@ -37,7 +37,7 @@ namespace EigerPcClient
                     var fullPath = APIManager.BaseUrl + AppProps.LoginPath;
 
                     //Http Send
-                    StringContent sc = new StringContent(requestJson, Encoding.UTF8, @"application/json");
+                    StringContent sc = new StringContent(requestJson, Encoding.UTF8, ContentTypes.ApplicationJson);
                     // The body is deserialized whatever the status code. Only transport failures
                     // and timeouts, which HttpClient raises as TaskCanceledException, reach the
                     // first catch.
@@ -90,7 +90,7 @@ namespace EigerPcClient
                     var fullPath = APIManager.BaseUrl + AppProps.PCStatsChangePath;
 
                     // Http Send
-                    StringContent sc = new StringContent(requestJson, Encoding.UTF8, @"application/json");
+                    StringContent sc = new StringContent(requestJson, Encoding.UTF8, ContentTypes.ApplicationJson);
                     // The body is deserialized whatever the status code, so a non-JSON reply lands
                     // in the OTHER_ERROR branch.
                     var response = await client.PostAsync(fullPath, sc);
