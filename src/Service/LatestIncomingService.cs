@@ -47,7 +47,7 @@ namespace EigerPcClient.Service
         private static void IncomingPopupDisplay(List<ResponseJSON.IncomingCall.Datum> callRes)
         {
             // Only the first entry is used; any further calls in the same response are ignored.
-            if (object.Equals(0, callRes.Count)) { return; }
+            if (callRes.Count == 0) { return; }
             ResponseJSON.IncomingCall.Datum callJSON = callRes[0];
             var callModel = new Models.IncomingCallModel
             {

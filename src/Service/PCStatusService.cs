@@ -47,7 +47,7 @@ namespace EigerPcClient.Service
                 LogHelper.WriteLine($"{nameof(PCPresenceChangeAsync)}: result: {result.result}, message: {result.message ?? "null"}", LogTypes.Debug);
 
                 // Offline ends after one send whatever the result, and raises no event.
-                if (Equals(PCPresences.Offline, presence))
+                if (presence == PCPresences.Offline)
                     return;
                 else if (result.message == "APIKEY_EXPIRED")
                 {

@@ -20,7 +20,7 @@ namespace EigerPcClient.Utils
         public static bool IsSSL(this string scheme)
         {
             // Exact, case-sensitive match, so "HTTPS" gives false.
-            if (!object.Equals("https", scheme)) { return false; }
+            if (scheme != "https") { return false; }
             return true;
         }
 
