@@ -129,10 +129,10 @@ namespace EigerPcClient.Views
         /// True shows the update button in place of the login button; the two are never visible
         /// together.
         /// </summary>
-        private void UpdateButtonShow(bool flag)
+        private void UpdateButtonShow(bool showUpdate)
         {
-            LoginButton.Visibility = flag ? Visibility.Collapsed : Visibility.Visible;
-            UpdateButton.Visibility = flag ? Visibility.Visible : Visibility.Collapsed;
+            LoginButton.Visibility = showUpdate ? Visibility.Collapsed : Visibility.Visible;
+            UpdateButton.Visibility = showUpdate ? Visibility.Visible : Visibility.Collapsed;
         }
 
         /// <summary>
