@@ -122,7 +122,7 @@ namespace EigerPcClient.Views
         {
             var model = (GeneralSettingsModel)DataContext;
             return AccountId.Text == model.AccountId && string.IsNullOrEmpty(Password.Text)
-                && HostName.Text == model.HostName && model.IsSSL == RegistryService.IsSSL;
+                && HostName.Text == model.HostName && IsSSL.IsChecked == RegistryService.IsSSL;
         }
 
         /// <summary>
